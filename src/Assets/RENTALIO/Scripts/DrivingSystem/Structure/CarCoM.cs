@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace RENTALIO
+{
+    public class CarCoM : MonoBehaviour
+    {
+
+    }
+}

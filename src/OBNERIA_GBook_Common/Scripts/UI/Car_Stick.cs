@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace RENTALIO
+{
+		public class Car_Stick : Car {
+
+		}
+}
