@@ -99,6 +99,8 @@ namespace RENTALIO.Player
         public static void Press(string r_path, float r_dx, float r_dy)
         {
             GameObject go = Find(r_path);
+            if (!go.activeInHierarchy)
+                throw new ArgumentException(r_path + " is hidden");
             Camera camera = UnityEngine.Object.FindObjectOfType<UICamera>().GetComponent<Camera>();
             Vector3 screen = camera.WorldToScreenPoint(go.transform.position);
             Engine.s_touches.Add(new Touch { fingerId = s_nextFinger, position = new Vector2(screen.x + r_dx, screen.y + r_dy) });
@@ -120,7 +122,7 @@ namespace RENTALIO.Player
         {
             IEnumerable<string> parts = r_t.GetComponents<Component>().Where(c => c.GetType().GetMethod("ToString").DeclaringType != typeof(Component)).Select(c => c.ToString());
             float z = r_t.localEulerAngles.z;
-            Console.WriteLine(r_indent + r_t.name + (z != 0 ? string.Format(" rotation {0:0.#}", z) : "") + (parts.Any() ? ": " + string.Join("; ", parts) : ""));
+            Console.WriteLine(r_indent + r_t.name + (r_indent.Length > 0 || r_t.gameObject.activeInHierarchy ? "" : " (hidden)") + (z != 0 ? string.Format(" rotation {0:0.#}", z) : "") + (parts.Any() ? ": " + string.Join("; ", parts) : ""));
             for (int i = 0; i < r_t.childCount; i++)
             {
                 if (r_t.GetChild(i).gameObject.activeSelf)
