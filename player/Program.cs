@@ -62,6 +62,8 @@ namespace RENTALIO.Player
                     Engine.s_acceleration = new Vector3(float.Parse(r_words[1]), 0, 0);
                     break;
                 case "show":
+                    if (r_words.Length == 1)
+                        Console.WriteLine(string.Format("time {0:0.##} s, time scale {1}", Engine.s_time, Time.timeScale));
                     foreach (GameObject go in r_words.Length > 1 ? new[] { Find(r_words[1]) } : Roots())
                         Show(go.transform, "");
                     break;

@@ -16,7 +16,8 @@ public class UIWidget : MonoBehaviour
 
     public override string ToString()
     {
-        return GetType().Name + (enabled ? "" : " (hidden)") + (color != Color.white ? " " + color : "") + (alpha < 1 ? string.Format(" alpha {0:0.##}", alpha) : "");
+        Vector3 p = transform.localPosition;
+        return GetType().Name + string.Format(" at ({0:0}, {1:0})", p.x, p.y) + (enabled ? "" : " (hidden)") + (color != Color.white ? " " + color : "") + (alpha < 1 ? string.Format(" alpha {0:0.##}", alpha) : "");
     }
 }
 
