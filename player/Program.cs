@@ -31,7 +31,9 @@ namespace RENTALIO.Player
                 }
                 catch (Exception e)
                 {
-                    Console.WriteLine("error: " + (e.InnerException ?? e));
+                    while (e.InnerException != null)
+                        e = e.InnerException;
+                    Console.WriteLine("error: " + (e is ArgumentException ? e.Message : e.ToString()));
                 }
             }
         }
@@ -78,7 +80,7 @@ namespace RENTALIO.Player
 
         public static void Wait(float r_seconds)
         {
-            for (int i = Mathf.Clamp((int)Math.Round(r_seconds / Engine.FRAME_TIME), 0, int.MaxValue); i > 0 && !Engine.s_quit; i--)
+            for (int i = (int)Math.Round(r_seconds / Engine.FRAME_TIME); i > 0 && !Engine.s_quit; i--)
                 Engine.RunFrame();
         }
 
@@ -122,7 +124,7 @@ namespace RENTALIO.Player
 
         static void Show(Transform r_t, string r_indent)
         {
-            IEnumerable<string> parts = r_t.GetComponents<Component>().Where(c => c.GetType().GetMethod("ToString").DeclaringType != typeof(Component)).Select(c => c.ToString());
+            IEnumerable<string> parts = r_t.GetComponents<Component>().Where(c => c.GetType().GetMethod("ToString").DeclaringType != typeof(object)).Select(c => c.ToString());
             float z = r_t.localEulerAngles.z;
             Console.WriteLine(r_indent + r_t.name + (r_indent.Length > 0 || r_t.gameObject.activeInHierarchy ? "" : " (hidden)") + (z != 0 ? string.Format(" rotation {0:0.#}", z) : "") + (parts.Any() ? ": " + string.Join("; ", parts) : ""));
             for (int i = 0; i < r_t.childCount; i++)

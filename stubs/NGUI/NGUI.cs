@@ -112,19 +112,16 @@ public class UITweener : MonoBehaviour
 {
     public enum Style
     {
-        Once,
         Loop,
     }
 
     public float duration = 1;
-    public Style style = Style.Once;
+    public Style style = Style.Loop;
     protected float m_factor;
 
     void Update()
     {
-        m_factor += Time.deltaTime / duration;
-        if (m_factor >= 1)
-            m_factor = style == Style.Loop ? m_factor % 1 : 1;
+        m_factor = (m_factor + Time.deltaTime / duration) % 1;
         OnUpdate(m_factor);
     }
 

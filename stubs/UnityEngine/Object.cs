@@ -159,7 +159,7 @@ namespace UnityEngine
         {
             m_active = _value;
             if (!_value)
-                Engine.StopCoroutines(this);
+                Engine.StopInactiveCoroutines();
         }
 
         public T AddComponent<T>() where T : Component
@@ -221,8 +221,6 @@ namespace UnityEngine
         {
             foreach (Component c in m_components.ToArray())
             {
-                if (c is Behaviour b && !b.enabled)
-                    continue;
                 MethodInfo m = Engine.FindMethod(c.GetType(), _method);
                 if (m != null)
                     m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { _value });
@@ -242,8 +240,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() where T : Object { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() where T : Object { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : Object { return gameObject.GetComponentsInChildren<T>(); }
-
-        public override string ToString() { return GetType().Name; }
     }
 
     public class Behaviour : Component
