@@ -2,7 +2,6 @@
 // units high; sounds that keep their clip and playing state and print when they start and stop; boxes that meet moving bodies.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -109,8 +108,8 @@ namespace UnityEngine
             {
                 if (go.activeInHierarchy)
                 {
-                    boxes.AddRange(go.m_components.OfType<BoxCollider>());
-                    bodies.AddRange(go.m_components.OfType<Rigidbody>());
+                    boxes.AddRange(go.GetComponents<BoxCollider>());
+                    bodies.AddRange(go.GetComponents<Rigidbody>());
                 }
             }
             foreach (Rigidbody body in bodies)
