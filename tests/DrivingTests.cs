@@ -47,6 +47,10 @@ namespace RENTALIO.Tests
             Assert.True(TheCar().mJoystick.mSteer < -0.1f);
             Play("release " + G + "Steer/Wheel", "wait 1");
             Assert.Equal(0, TheCar().mJoystick.mSteer);
+            Play("press " + G + "Steer/Wheel 90 10", "drag 0 -20", "wait 0.1");
+            Assert.True(TheCar().mJoystick.mSteer > 0);
+            Play("release " + G + "Steer/Wheel", "press " + G + "Steer/Wheel", "drag 0 90", "wait 0.1", "release " + G + "Steer/Wheel", "wait 1");
+            Assert.Equal(0, TheCar().mJoystick.mSteer);
 
             Play("click " + G + "Gravity", "tilt 0.4", "wait 0.1");
             Assert.Equal("CarControl_Gravity", Find(G + "Gravity").GetComponent<UISprite>().spriteName);

@@ -51,7 +51,7 @@ namespace RENTALIO
                     if (Mathf.Abs(value) > 300)
                     {
                         value = 360 - Mathf.Abs(value);
-                        if (angle < 0)
+                        if (angle > mCenterAngle)
                         {
                             value *= -1;
                         }

@@ -31,7 +31,7 @@ namespace RENTALIO
                 float f = maxLength;
                 float newXout = f * f * x * x / (y * y + x * x);
                 float newXin = Mathf.Sqrt(newXout);
-                float newYin = y * newXin / x;
+                float newYin = Mathf.Sqrt(f * f * y * y / (y * y + x * x));
                 if (x < 0)
                     newXin = -Mathf.Abs(newXin);
                 else
