@@ -8,7 +8,7 @@ namespace RENTALIO
         [SerializeField]
         private Steer mSteer;
         [SerializeField]
-        private InputValue[] mInputValues = new InputValue[3];
+        private InputValue[] mInputValues = new InputValue[(int)InputValueType.MAX];
         [SerializeField]
         private Gear mGear;
         [SerializeField]
@@ -89,17 +89,16 @@ namespace RENTALIO
 
         public void OnReturn()
         {
-            var ui = UIControl.GetInstance().CreateUI(mPauseUIType);
+            PauseUI p = (PauseUI)UIControl.GetInstance().CreateUI(mPauseUIType);
             Time.timeScale = 0.001f;
-            PauseUI p = (PauseUI)ui;
             p.SetCar(mCar);
             p.SetScene(mScene);
         }
 
         public void OnChangeCamera()
         {
-            mCarCameraFollowType = (CarCameraFollowType)((int)mCarCameraFollowType + 1);
-            if ((int)mCarCameraFollowType >= (int)CarCameraFollowType.MAX)
+            mCarCameraFollowType = mCarCameraFollowType + 1;
+            if (mCarCameraFollowType >= CarCameraFollowType.MAX)
                 mCarCameraFollowType = CarCameraFollowType.normal;
             CameraFollow cf = mCar.GetCameraFollow();
             CarCameraFollowValue ccfv = new CarCameraFollowValue();

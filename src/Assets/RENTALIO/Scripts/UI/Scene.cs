@@ -17,7 +17,7 @@ namespace RENTALIO
                 GameObject obj = Resources.Load<GameObject>("Prefab/Car/CarJetta");
                 if (obj)
                 {
-                    GameObject carGameObj = Instantiate(obj) as GameObject;
+                    GameObject carGameObj = Instantiate(obj);
                     if (carGameObj)
                     {
                         mCar = carGameObj.GetComponent<Car>();

@@ -29,7 +29,7 @@ namespace RENTALIO
                 if (IsMousePress(out mousePos))
                 {
                     mCenter.transform.position = mousePos;
-                    mCenter.transform.localPosition = Helper.ClampLocalPosition((Vector2)mCenter.transform.localPosition, 90.0f);
+                    mCenter.transform.localPosition = Helper.ClampLocalPosition(mCenter.transform.localPosition, 90.0f);
                 }
 
                 mCenterAngle = Helper.GetAngle(Vector3.right, mCenter.transform.position - transform.position);
@@ -44,7 +44,7 @@ namespace RENTALIO
                 if (IsMousePress(out mousePos))
                 {
                     mCenter.transform.position = mousePos;
-                    mCenter.transform.localPosition = Helper.ClampLocalPosition((Vector2)mCenter.transform.localPosition, 90.0f);
+                    mCenter.transform.localPosition = Helper.ClampLocalPosition(mCenter.transform.localPosition, 90.0f);
                     float angle = Helper.GetAngle(Vector3.right, mCenter.transform.position - transform.position);
                     float value = angle - mCenterAngle;
 
@@ -57,9 +57,7 @@ namespace RENTALIO
                         }
                     }
 
-                    float mSteerZTemp = mSteerZ;
-                    mSteerZTemp += value;
-                    SetSteerEulerZ(mSteerZTemp);
+                    SetSteerEulerZ(mSteerZ + value);
                     mCenterAngle = angle;
                 }
                 else

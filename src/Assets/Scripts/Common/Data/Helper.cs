@@ -16,11 +16,11 @@ namespace RENTALIO
                 if (eventTrigger == null)
                     eventTrigger = _gameObject.AddComponent<UIEventTrigger>();
                 EventDelegate eventDelegate = new EventDelegate();
-                eventDelegate.target = (_target);
+                eventDelegate.target = _target;
                 eventDelegate.methodName = _pressFunc;
                 eventTrigger.onPress.Add(eventDelegate);
                 eventDelegate = new EventDelegate();
-                eventDelegate.target = (_target);
+                eventDelegate.target = _target;
                 eventDelegate.methodName = _releaseFunc;
                 eventTrigger.onRelease.Add(eventDelegate);
             }
@@ -29,8 +29,7 @@ namespace RENTALIO
             {
                 float x = curLocalPosition.x, y = curLocalPosition.y;
                 float f = maxLength;
-                float newXout = f * f * x * x / (y * y + x * x);
-                float newXin = Mathf.Sqrt(newXout);
+                float newXin = Mathf.Sqrt(f * f * x * x / (y * y + x * x));
                 float newYin = Mathf.Sqrt(f * f * y * y / (y * y + x * x));
                 if (x < 0)
                     newXin = -Mathf.Abs(newXin);
@@ -45,9 +44,8 @@ namespace RENTALIO
 
             public static float GetAngle(Vector3 _from, Vector3 _to)
             {
-                float fAngle = 0f;
                 Vector3 vSC = Vector3.Cross(_from, _to);
-                fAngle = Vector2.Angle(_from, _to);
+                float fAngle = Vector2.Angle(_from, _to);
                 return vSC.z < 0 ? 360 - fAngle : fAngle;
             }
 
@@ -110,7 +108,7 @@ namespace RENTALIO
                 XmlReaderSettings settings = new XmlReaderSettings();
                 settings.XmlResolver = null;
                 XmlReader reader = XmlReader.Create(stream, settings);
-                T info = (T)serializer.Deserialize(reader); ;
+                T info = (T)serializer.Deserialize(reader);
                 reader.Close();
                 stream.Close();
                 return info;

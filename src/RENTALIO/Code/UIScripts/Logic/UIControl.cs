@@ -79,7 +79,7 @@ namespace RENTALIO
             GameObject source = Resources.Load<GameObject>(fullPath);
             if (source)
             {
-                GameObject child = GameObject.Instantiate(source) as GameObject;
+                GameObject child = GameObject.Instantiate(source);
                 child = Helper.CreateChild(mUICamera.transform, child, name);
 
                 UI ui = child.GetComponent<UI>();
