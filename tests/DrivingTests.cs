@@ -27,7 +27,7 @@ namespace RENTALIO.Tests
             Pedal("Clutch", 1);
             Pedal("Throttle", 0.5f);
             Gear("1");
-            Assert.Equal(1, TheCar().mJoystick.mCluth, 2);
+            Assert.Equal(1, TheCar().mJoystick.mClutch, 2);
             Assert.Equal(0.5f, TheCar().mJoystick.mOil, 2);
             Assert.Equal(1, TheCar().mJoystick.mGear);
 

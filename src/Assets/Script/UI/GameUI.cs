@@ -19,7 +19,7 @@ namespace RENTALIO
         private Meter mMeterSpeed;
         [SerializeField]
         private Meter mMeterEngine;
-        private IEnumerator mTurnLightShinning = null;
+        private IEnumerator mTurnLightShining = null;
         private UISprite mCurrentShinTurnLight;
         private Car mCar;
         private CarCameraFollowType mCarCameraFollowType;
@@ -62,7 +62,7 @@ namespace RENTALIO
                 mCar.mJoystick.mPowerOn = true;
                 mCar.mJoystick.mSteer = mSteer.GetValue();
                 mCar.mJoystick.mGear = mGear.GetValue();
-                mCar.mJoystick.mCluth = mInputValues[(int)InputValueType.Cluth].GetValue();
+                mCar.mJoystick.mClutch = mInputValues[(int)InputValueType.Cluth].GetValue();
                 mCar.mJoystick.mBrake = mInputValues[(int)InputValueType.Brake].GetValue();
                 mCar.mJoystick.mOil = mInputValues[(int)InputValueType.Oil].GetValue();
                 mCar.mJoystick.mFireUp = mFireButton.GetValue();
@@ -109,49 +109,49 @@ namespace RENTALIO
 
         public void OnTurnLeft(UISprite _left, UISprite _right)
         {
-            if (mTurnLightShinning != null)
+            if (mTurnLightShining != null)
             {
-                StopCoroutine(mTurnLightShinning);
-                mTurnLightShinning = null;
+                StopCoroutine(mTurnLightShining);
+                mTurnLightShining = null;
                 _left.enabled = true;
                 _right.enabled = true;
 
                 if (mCurrentShinTurnLight != _left)
                 {
-                    mTurnLightShinning = TurnLightShinning(_left);
-                    StartCoroutine(mTurnLightShinning);
+                    mTurnLightShining = TurnLightShining(_left);
+                    StartCoroutine(mTurnLightShining);
                 }
             }
             else
             {
-                mTurnLightShinning = TurnLightShinning(_left);
-                StartCoroutine(mTurnLightShinning);
+                mTurnLightShining = TurnLightShining(_left);
+                StartCoroutine(mTurnLightShining);
             }
         }
 
         public void OnTurnRight(UISprite _left, UISprite _right)
         {
-            if (mTurnLightShinning != null)
+            if (mTurnLightShining != null)
             {
-                StopCoroutine(mTurnLightShinning);
-                mTurnLightShinning = null;
+                StopCoroutine(mTurnLightShining);
+                mTurnLightShining = null;
                 _left.enabled = true;
                 _right.enabled = true;
 
                 if (mCurrentShinTurnLight != _right)
                 {
-                    mTurnLightShinning = TurnLightShinning(_right);
-                    StartCoroutine(mTurnLightShinning);
+                    mTurnLightShining = TurnLightShining(_right);
+                    StartCoroutine(mTurnLightShining);
                 }
             }
             else
             {
-                mTurnLightShinning = TurnLightShinning(_right);
-                StartCoroutine(mTurnLightShinning);
+                mTurnLightShining = TurnLightShining(_right);
+                StartCoroutine(mTurnLightShining);
             }
         }
 
-        IEnumerator TurnLightShinning(UISprite _turnLight)
+        IEnumerator TurnLightShining(UISprite _turnLight)
         {
             mCurrentShinTurnLight = _turnLight;
             while (true)
@@ -159,7 +159,7 @@ namespace RENTALIO
                 mCurrentShinTurnLight.enabled = !mCurrentShinTurnLight.enabled;
                 if (mCurrentShinTurnLight.enabled)
                 {
-                    mCar.GetCarSoundControl().PlayTrunLight();
+                    mCar.GetCarSoundControl().PlayTurnLight();
                 }
                 yield return new WaitForSeconds(0.5f);
             }

@@ -195,7 +195,7 @@ namespace RENTALIO
                     mAudioSource[(int)AudioSourceType.Effect].PlayOneShot(_clip);
             }
 
-            public void PlayTrunLight()
+            public void PlayTurnLight()
             {
                 PlayEffect(AudioClipType.TurnLight);
             }
@@ -229,7 +229,7 @@ namespace RENTALIO
                 {
                     if (_joystick_current.mGear != 0)
                         StartAudioIEnumerator(AudioClipType.FireGearNoNull, 0, 1.5f);
-                    else if (_joystick_current.mCluth < 0.2f)
+                    else if (_joystick_current.mClutch < 0.2f)
                         StartAudioIEnumerator(AudioClipType.FireWithN, 0, 1.5f);
                 }
                 if (_fireUp_old)
@@ -252,7 +252,7 @@ namespace RENTALIO
                         if (isResult)
                             StartAudioIEnumerator(AudioClipType.JumpGear, 0, 1.5f);
                     }
-                    if (_joystick_current.mGear != _joystick_old.mGear && _joystick_current.mCluth < 0.6f)
+                    if (_joystick_current.mGear != _joystick_old.mGear && _joystick_current.mClutch < 0.6f)
                         StartAudioIEnumerator(AudioClipType.GearChangeWhithCluth, 0, 1.5f);
                 }
             }
@@ -297,15 +297,15 @@ namespace RENTALIO
             {
                 if (_clip != null)
                 {
-                    IEnumerator mienumerator = null;
+                    IEnumerator ienumerator = null;
                     if (mAudioIEnumDic.ContainsKey(_clip))
-                        mAudioIEnumDic.TryGetValue(_clip, out mienumerator);
-                    if (mienumerator != null)
+                        mAudioIEnumDic.TryGetValue(_clip, out ienumerator);
+                    if (ienumerator != null)
                     {
-                        StopCoroutine(mienumerator);
-                        mienumerator = null;
+                        StopCoroutine(ienumerator);
+                        ienumerator = null;
                         mAudioIEnumDic.Remove(_clip);
-                        mAudioIEnumDic.Add(_clip, mienumerator);
+                        mAudioIEnumDic.Add(_clip, ienumerator);
                     }
                 }
             }

@@ -79,7 +79,7 @@ namespace RENTALIO
         {
             try 
             {
-                Helper.SavaObjectAsXML<KM1Data>(mDataPath, this);
+                Helper.SaveObjectAsXML<KM1Data>(mDataPath, this);
             }    
             catch (System.Exception e) 
             {

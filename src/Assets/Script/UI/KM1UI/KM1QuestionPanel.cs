@@ -37,7 +37,7 @@ namespace RENTALIO
 
         private void OnToggleClicked(KM1Toggle r_toggle)
         {
-            RefleshToggles(r_toggle);
+            RefreshToggles(r_toggle);
             if (m_ienumSetAnswer != null)
                 StopCoroutine(m_ienumSetAnswer);
             m_ienumSetAnswer = Helper.DelayToDo<string>(this, 1.0f,
@@ -53,7 +53,7 @@ namespace RENTALIO
                 else
                 {
                     KM1Data.GetInstance().mCurrentQuestionIndex = index;
-                    Reflesh();
+                    Refresh();
                 }
                 m_ienumSetAnswer = null;
             }, r_toggle.GetAnswer());
@@ -65,7 +65,7 @@ namespace RENTALIO
             m_ui.ShowPanel();
         }
 
-        public void Reflesh()
+        public void Refresh()
         {
             Question question = KM1Data.GetInstance().GetQuestion();
             m_labelQuestion.text = question.text;
@@ -83,18 +83,18 @@ namespace RENTALIO
 
             string strAnswer = KM1Data.GetInstance().GetCurrentAnswer();
             if(strAnswer.Equals("A"))
-                RefleshToggles(m_toggleA);
+                RefreshToggles(m_toggleA);
             else if (strAnswer.Equals("B"))
-                RefleshToggles(m_toggleB);
+                RefreshToggles(m_toggleB);
             else if (strAnswer.Equals("C"))
-                RefleshToggles(m_toggleC);
+                RefreshToggles(m_toggleC);
             else if (strAnswer.Equals("D"))
-                RefleshToggles(m_toggleD);
+                RefreshToggles(m_toggleD);
             else
-                RefleshToggles(null);
+                RefreshToggles(null);
         }
 
-        private void RefleshToggles(KM1Toggle r_toggleCheck)
+        private void RefreshToggles(KM1Toggle r_toggleCheck)
         {
             KM1Toggle[] toggles = { m_toggleA, m_toggleB, m_toggleC, m_toggleD };
             for (int i = 0; i < toggles.Length; i++)

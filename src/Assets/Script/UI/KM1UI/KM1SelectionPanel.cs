@@ -69,14 +69,14 @@ namespace RENTALIO
 
         public void ResetSelectionButtonsByPage()
         {
-            KM1Data mKM1Data = KM1Data.GetInstance();
+            KM1Data km1Data = KM1Data.GetInstance();
             for (int i = 0; i < m_selectionButtons.Length; i++)
             {
                 int index = i + (m_currentPage - 1) * SELECTION_BUTTONS_MAX;
                 if (index > KM1Data.QUESTION_MAX - 1) 
                     index = -1;
                 m_selectionButtons[i].SetIndex(index);
-                switch (mKM1Data.GetIsRight(index))
+                switch (km1Data.GetIsRight(index))
                 {
                     case 0:
                         m_selectionButtons[i].SetType(KM1SelectionButton.Type.Normal);

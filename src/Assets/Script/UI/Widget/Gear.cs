@@ -33,14 +33,14 @@ namespace RENTALIO
                 _localPosition.y = Mathf.Clamp(mPointCollision.transform.localPosition.y, -50, 50);
                 mPointCollision.transform.localPosition = _localPosition;
 
-                float distacne = Vector3.Distance(mGearPos[0].transform.position, mPointCollision.transform.position);
+                float distance = Vector3.Distance(mGearPos[0].transform.position, mPointCollision.transform.position);
                 int gearPosIndex = 0;
                 for (int i = 1; i < mGearPos.Length; i++)
                 {
                     float d = Vector3.Distance(mGearPos[i].transform.position, mPointCollision.transform.position);
-                    if (d < distacne)
+                    if (d < distance)
                     {
-                        distacne = d;
+                        distance = d;
                         gearPosIndex = i;
                     }
                 }

@@ -23,10 +23,10 @@ namespace RENTALIO
 
         public override void OnUpdate()
         {
-            Vector3 mPosition = Vector3.zero;
-            if (IsMousePress(out mPosition))
+            Vector3 position = Vector3.zero;
+            if (IsMousePress(out position))
             {
-                float y = Mathf.Clamp(mPosition.y, PointMin, PointMAX);
+                float y = Mathf.Clamp(position.y, PointMin, PointMAX);
                 mInputPoint.transform.position = new Vector3(m_position.x, y, m_position.z);
                 Vector3 pos = mInputPoint.transform.localPosition;
                 mInputPoint.transform.localPosition = new Vector3(0, pos.y, 0);

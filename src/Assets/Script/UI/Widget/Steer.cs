@@ -70,9 +70,9 @@ namespace RENTALIO
             }
             else
             {
-                float r_value = Mathf.Clamp(Input.acceleration.x, -0.8f, 0.8f) / 0.8f;
-                r_value *= -mSteerZMax;
-                SetSteerEulerZ((int)r_value);
+                float value = Mathf.Clamp(Input.acceleration.x, -0.8f, 0.8f) / 0.8f;
+                value *= -mSteerZMax;
+                SetSteerEulerZ((int)value);
             }
         }
 

@@ -90,7 +90,7 @@ namespace RENTALIO
                 _action();
             }
 
-            public static void SavaObjectAsXML<T>(string path, System.Object data)
+            public static void SaveObjectAsXML<T>(string path, System.Object data)
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(T));
                 TextWriter textWriter = new StreamWriter(path);

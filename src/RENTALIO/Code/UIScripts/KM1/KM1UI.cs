@@ -45,7 +45,7 @@ namespace RENTALIO
         public void ShowQuestion()
         {
             m_question.gameObject.SetActive(true);
-            m_question.Reflesh();
+            m_question.Refresh();
             m_select.gameObject.SetActive(false);
         }
     }

@@ -15,11 +15,11 @@ namespace RENTALIO
                 button.OnInit(OnButtonEnterScenePressed);
             }
         }
-        void OnButtonEnterScenePressed(String r_sceneName, int r_nowch)
+        void OnButtonEnterScenePressed(String r_sceneName, int r_carPosIndex)
         {
-            if(r_sceneName.Equals(string.Empty) == false && r_nowch >= 0)
+            if(r_sceneName.Equals(string.Empty) == false && r_carPosIndex >= 0)
             {
-                Scene.mCarPosIndex = (uint)r_nowch;
+                Scene.mCarPosIndex = (uint)r_carPosIndex;
                 LoadingUI ui = UIControl.GetInstance().CreateUI(UIType.LoadingUI) as LoadingUI;
                 if(ui)
                 {

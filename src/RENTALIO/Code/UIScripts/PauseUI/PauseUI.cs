@@ -41,11 +41,11 @@ namespace RENTALIO
             ResetCarPos((int)Scene.mCarPosIndex);
         }
 
-        void ResetCarPos(int nowch)
+        void ResetCarPos(int carPosIndex)
         {
             if (mScene!=null)
             {
-                Scene.mCarPosIndex = (uint)nowch;
+                Scene.mCarPosIndex = (uint)carPosIndex;
                 mScene.ResetCarPos();
             }
             UIControl.GetInstance().DestroyUI(UIType.PauseUIKm2, false);

@@ -21,15 +21,15 @@ namespace RENTALIO
         {
             base.OnInit(_camera);
 
-            Action<EnSelectType>[] AddDele = new Action<EnSelectType>[(int)EnSelectType.MAX] { OnButtonAbout, OnButtonKM1, OnButtonKM2, OnButtonKM3 };
+            Action<EnSelectType>[] pressCallBacks = new Action<EnSelectType>[(int)EnSelectType.MAX] { OnButtonAbout, OnButtonKM1, OnButtonKM2, OnButtonKM3 };
 
-            String[] m_buttonText = new String[(int)EnSelectType.MAX] { "关于", "科目一", "科目二", "科目三" };
+            String[] buttonText = new String[(int)EnSelectType.MAX] { "关于", "科目一", "科目二", "科目三" };
 
 
             for(int i=0;i<(int)EnSelectType.MAX;++i)
             {
-                m_buttonSelectType[i].OnInit( (EnSelectType)i, m_buttonText[i]);
-                m_buttonSelectType[i].SetPressCallBack(AddDele[i]);
+                m_buttonSelectType[i].OnInit( (EnSelectType)i, buttonText[i]);
+                m_buttonSelectType[i].SetPressCallBack(pressCallBacks[i]);
             }
 
             MTATimeCompute.OnInit();  

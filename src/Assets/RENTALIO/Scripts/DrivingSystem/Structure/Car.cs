@@ -20,7 +20,7 @@ namespace RENTALIO
         protected float mMotorForward;
         protected float mVirtualMotorForward;
 
-        protected readonly float mCluthPower = 0.035f;
+        protected readonly float mClutchPower = 0.035f;
         protected readonly float mFFContPoint = 0.4f;
         protected readonly float mCarPowerMoveValue = 0.054999005f;
         protected readonly float mCarInertiaPower = 0.02f;
@@ -37,7 +37,7 @@ namespace RENTALIO
         protected IEnumerator mPowerOffIEnumerator = null;
 
         protected float mCurrentHandBrake = 0;
-        protected float mCurrentCluth = 0;
+        protected float mCurrentClutch = 0;
         protected bool mCurrentFireUp = false;
 
         #region Action
@@ -106,7 +106,7 @@ namespace RENTALIO
             }
 
             mForwardValue           = GetMotor(mCurrentFireUp);
-            mCurrentHandBrake       = CarHelper.GetHandBrakeValue(mVirtualMotorForward, mJoystick.mHandBrake, mJoystick.mGear, mJoystick.mCluth);
+            mCurrentHandBrake       = CarHelper.GetHandBrakeValue(mVirtualMotorForward, mJoystick.mHandBrake, mJoystick.mGear, mJoystick.mClutch);
 
             if (mJoystick.mBrake > 0.001f || mJoystick.mGear == 0)
             {
@@ -134,7 +134,7 @@ namespace RENTALIO
                 {
                     mCurrentFireUp = true;
                 }
-                else if (mJoystick.mCluth >= 0.9f)
+                else if (mJoystick.mClutch >= 0.9f)
                 {
                     mCurrentFireUp = true;
                 }
@@ -146,45 +146,45 @@ namespace RENTALIO
         {
             if (_fireUp)
             {
-                float cluth_point_cont = 0;
+                float clutch_point_cont = 0;
 
-                if (mJoystick.mCluth > mFFContPoint)
+                if (mJoystick.mClutch > mFFContPoint)
                 {
-                    cluth_point_cont = 0;
+                    clutch_point_cont = 0;
                 }
                 else
                 {
-                    cluth_point_cont = (mFFContPoint - mJoystick.mCluth) *3.5f;
+                    clutch_point_cont = (mFFContPoint - mJoystick.mClutch) *3.5f;
                 }
                 
-                if (mCurrentCluth >= cluth_point_cont)
+                if (mCurrentClutch >= clutch_point_cont)
                 {
                     if (mBody.velocity.magnitude > 0.01f)
                     {
-                        mCurrentCluth = Mathf.MoveTowards(mCurrentCluth, cluth_point_cont, Time.deltaTime * 0.1f);
+                        mCurrentClutch = Mathf.MoveTowards(mCurrentClutch, clutch_point_cont, Time.deltaTime * 0.1f);
                     }
                     else
                     {
-                        mCurrentCluth = cluth_point_cont;
+                        mCurrentClutch = clutch_point_cont;
                     }
                 }
                 else
                 {
-                    mCurrentCluth = cluth_point_cont;
+                    mCurrentClutch = clutch_point_cont;
                 }
 
                 if (mJoystick.mBrake > 0.01f)
                 {
-                    mCurrentCluth -= mJoystick.mBrake;
+                    mCurrentClutch -= mJoystick.mBrake;
                 }
                 if (mJoystick.mHandBrake)
                 {
-                    mCurrentCluth-=1;
+                    mCurrentClutch-=1;
                 }
 
                
 
-                float cont                      = CarHelper.GetOilValue(mCurrentCluth, mJoystick.mCluth, mJoystick.mOil, mCluthPower, mJoystick.mGear);
+                float cont                      = CarHelper.GetOilValue(mCurrentClutch, mJoystick.mClutch, mJoystick.mOil, mClutchPower, mJoystick.mGear);
 
                 
                 if (mJoystick.mGear != 0)
@@ -205,11 +205,11 @@ namespace RENTALIO
                     mMotorForward = Mathf.MoveTowards(mMotorForward, mVirtualMotorForward, mCarInertiaPower * Time.deltaTime);
                 }
 
-                mEmptyOilValue = CarHelper.GetOilValue_Virtual(mCurrentCluth, mJoystick.mCluth, mJoystick.mOil, mCluthPower, mJoystick.mGear) - mVirtualMotorForward;
+                mEmptyOilValue = CarHelper.GetOilValue_Virtual(mCurrentClutch, mJoystick.mClutch, mJoystick.mOil, mClutchPower, mJoystick.mGear) - mVirtualMotorForward;
 
                 if (mCurrentHandBrake > 0)
                 {
-                    mMotorForward = Mathf.MoveTowards(mMotorForward, mJoystick.mOil * 0.2f * Mathf.Abs(Mathf.Clamp(mJoystick.mGear, -1, 1)) * (1- mJoystick.mCluth), Time.deltaTime);
+                    mMotorForward = Mathf.MoveTowards(mMotorForward, mJoystick.mOil * 0.2f * Mathf.Abs(Mathf.Clamp(mJoystick.mGear, -1, 1)) * (1- mJoystick.mClutch), Time.deltaTime);
                 }
             }
             else
@@ -217,7 +217,7 @@ namespace RENTALIO
                 mVirtualMotorForward    = 0;
                 mMotorForward           = 0;
                 mEmptyOilValue          = 0;
-                mCurrentCluth           = 0;
+                mCurrentClutch          = 0;
 
                 if (mCurrentHandBrake > 0)
                 {
@@ -230,8 +230,8 @@ namespace RENTALIO
                 mMotorForward = Mathf.MoveTowards(mMotorForward, 0, mBrakePower * mJoystick.mBrake * Time.deltaTime*10f);
             }
 
-            float batank    = Mathf.Abs(mJoystick.mSteer)*30f*3.14159f/180;
-            return mMotorForward * Mathf.Cos(batank);
+            float steerAngle = Mathf.Abs(mJoystick.mSteer)*30f*3.14159f/180;
+            return mMotorForward * Mathf.Cos(steerAngle);
         }
 
         protected void EngineShutDownControl()
@@ -239,15 +239,15 @@ namespace RENTALIO
             // idline
             var current_velocity = mBody.velocity.magnitude;
             var motorSlip = mCarControl.getMotorSlip();
-            mCurrentFireUp = CarHelper.GetIsFireUp(mCurrentFireUp, current_velocity, mJoystick.mCluth, mJoystick.mGear,motorSlip);
+            mCurrentFireUp = CarHelper.GetIsFireUp(mCurrentFireUp, current_velocity, mJoystick.mClutch, mJoystick.mGear,motorSlip);
             if (mCurrentFireUp)
             {
                 bool idling = false;
-                if (mJoystick.mGear == 4 && mJoystick.mOil < 0.01f && current_velocity < 5 && mJoystick.mCluth < 0.3f)
+                if (mJoystick.mGear == 4 && mJoystick.mOil < 0.01f && current_velocity < 5 && mJoystick.mClutch < 0.3f)
                 {
                     idling = true;
                 }
-                else if (mJoystick.mGear == 5 && mJoystick.mOil <0.01f && current_velocity < 7 && mJoystick.mCluth < 0.3f)
+                else if (mJoystick.mGear == 5 && mJoystick.mOil <0.01f && current_velocity < 7 && mJoystick.mClutch < 0.3f)
                 {
                     idling = true;
                 }

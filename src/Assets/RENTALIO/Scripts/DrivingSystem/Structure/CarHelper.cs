@@ -10,7 +10,7 @@ namespace RENTALIO
         public class Joystick
         {
             public float mSteer;
-            public float mCluth;
+            public float mClutch;
             public float mOil;
             public float mBrake;
             public int mGear;
@@ -29,7 +29,7 @@ namespace RENTALIO
         public static void CopyJoystick(ref Joystick _current, Joystick _copy)
         {
             _current.mSteer = _copy.mSteer;
-            _current.mCluth = _copy.mCluth;
+            _current.mClutch = _copy.mClutch;
             _current.mOil = _copy.mOil;
             _current.mBrake = _copy.mBrake;
             _current.mGear = _copy.mGear;
@@ -45,30 +45,30 @@ namespace RENTALIO
             _current.mCamera_Far = _copy.mCamera_Far;
         }
 
-        // Oil -> 0~1, Cluth 0~1
-        public static float GetOilValue(float _cluthValue, float _cluth, float _oil, float _cluthPower, int _gear)
+        // Oil -> 0~1, Clutch 0~1
+        public static float GetOilValue(float _clutchValue, float _clutch, float _oil, float _clutchPower, int _gear)
         {
             float value = 0;
 
             switch (_gear)
             {
                 case -1:
-                    value = _oil * (1 + Mathf.Abs(_gear) * 0.1f) * (1 - _cluth) + (_cluthPower + 0.02f)*_cluthValue;
+                    value = _oil * (1 + Mathf.Abs(_gear) * 0.1f) * (1 - _clutch) + (_clutchPower + 0.02f)*_clutchValue;
                     break;
                 case 1:
-                    value = _oil * (1 + Mathf.Abs(_gear) * 0.1f) * (1 - _cluth) + (_cluthPower*_cluthValue);
+                    value = _oil * (1 + Mathf.Abs(_gear) * 0.1f) * (1 - _clutch) + (_clutchPower*_clutchValue);
                     break;
                 case 2:
-                    value = _oil * (1 + Mathf.Abs(_gear) * 0.25f) * (1 - _cluth) + (_cluthPower + 0.03f)*_cluthValue;
+                    value = _oil * (1 + Mathf.Abs(_gear) * 0.25f) * (1 - _clutch) + (_clutchPower + 0.03f)*_clutchValue;
                     break;
                 case 3:
-                    value = _oil * (1 + Mathf.Abs(_gear) * 0.4f) * (1 - _cluth) + (_cluthPower + 0.08f)*_cluthValue;
+                    value = _oil * (1 + Mathf.Abs(_gear) * 0.4f) * (1 - _clutch) + (_clutchPower + 0.08f)*_clutchValue;
                     break;
                 case 4:
-                    value = _oil * (1 + Mathf.Abs(_gear) * 0.6f) * (1 - _cluth) + (_cluthPower + 0.095f)*_cluthValue;
+                    value = _oil * (1 + Mathf.Abs(_gear) * 0.6f) * (1 - _clutch) + (_clutchPower + 0.095f)*_clutchValue;
                     break;
                 case 5:
-                    value = _oil * (1 + Mathf.Abs(_gear) * 0.7f) * (1 - _cluth) + (_cluthPower + 0.095f)*_cluthValue;
+                    value = _oil * (1 + Mathf.Abs(_gear) * 0.7f) * (1 - _clutch) + (_clutchPower + 0.095f)*_clutchValue;
                     break;
                 default:
                     break;
@@ -77,30 +77,30 @@ namespace RENTALIO
             return value;
         }
 
-        // Oil -> 0~1, Cluth 0~1
-        public static float GetOilValue_Virtual(float _cluthValue, float _cluth, float _oil, float _cluthPower, int _gear)
+        // Oil -> 0~1, Clutch 0~1
+        public static float GetOilValue_Virtual(float _clutchValue, float _clutch, float _oil, float _clutchPower, int _gear)
         {
             float value = 0;
 
             switch (_gear)
             {
                 case -1:
-                    value = _oil * (1 + Mathf.Abs(_gear) * 0.1f) * (1 - _cluth) + (_cluthPower + 0.02f) * _cluthValue;
+                    value = _oil * (1 + Mathf.Abs(_gear) * 0.1f) * (1 - _clutch) + (_clutchPower + 0.02f) * _clutchValue;
                     break;
                 case 1:
-                    value = _oil * (1 + Mathf.Abs(_gear) * 0.1f) * (1 - _cluth) + (_cluthPower * _cluthValue);
+                    value = _oil * (1 + Mathf.Abs(_gear) * 0.1f) * (1 - _clutch) + (_clutchPower * _clutchValue);
                     break;
                 case 2:
-                    value = _oil * (1 + Mathf.Abs(_gear) * 0.2f) * (1 - _cluth) + (_cluthPower + 0.05f) * _cluthValue;
+                    value = _oil * (1 + Mathf.Abs(_gear) * 0.2f) * (1 - _clutch) + (_clutchPower + 0.05f) * _clutchValue;
                     break;
                 case 3:
-                    value = _oil * (1 + Mathf.Abs(_gear) * 0.25f) * (1 - _cluth) + (_cluthPower + 0.1f) * _cluthValue;
+                    value = _oil * (1 + Mathf.Abs(_gear) * 0.25f) * (1 - _clutch) + (_clutchPower + 0.1f) * _clutchValue;
                     break;
                 case 4:
-                    value = _oil * (1 + Mathf.Abs(_gear) * 0.2f) * (1 - _cluth) + (_cluthPower + 0.2f) * _cluthValue;
+                    value = _oil * (1 + Mathf.Abs(_gear) * 0.2f) * (1 - _clutch) + (_clutchPower + 0.2f) * _clutchValue;
                     break;
                 case 5:
-                    value = _oil * (1 + Mathf.Abs(_gear) * 0.2f) * (1 - _cluth) + (_cluthPower + 0.3f) * _cluthValue;
+                    value = _oil * (1 + Mathf.Abs(_gear) * 0.2f) * (1 - _clutch) + (_clutchPower + 0.3f) * _clutchValue;
                     break;
                 default:
                     break;
@@ -141,7 +141,7 @@ namespace RENTALIO
             return _topMotor;
         }
 
-        public static float GetHandBrakeValue(float _motorVirtual, bool _handBrake, int _gear, float _cluth)
+        public static float GetHandBrakeValue(float _motorVirtual, bool _handBrake, int _gear, float _clutch)
         {
             if (_motorVirtual < 0.002f)
             {
@@ -153,7 +153,7 @@ namespace RENTALIO
                 {
                     if (_gear != 0 && _motorVirtual < 0.002f)
                     {
-                        if (_cluth <0.9f)
+                        if (_clutch <0.9f)
                         {
                             return 1f;
                         }
@@ -211,12 +211,12 @@ namespace RENTALIO
             return value;
         }
 
-        public static bool GetIsFireUp(bool _currentFireUp, float _velocity, float _cluth, int _gear, float _motorSlip)
+        public static bool GetIsFireUp(bool _currentFireUp, float _velocity, float _clutch, int _gear, float _motorSlip)
         {
             if (_currentFireUp)
             {
-                // cluth
-                if (_cluth < GetEngineShutDownPoint(_gear))
+                // clutch
+                if (_clutch < GetEngineShutDownPoint(_gear))
                 {
                     if (_gear == 1 || _gear == -1)
                     {

@@ -28,7 +28,7 @@ namespace RENTALIO
         {
             if (_currentFireUp)
             {
-                if (_car.mJoystick.mGear == 0 || _car.mJoystick.mCluth > 0.9f)
+                if (_car.mJoystick.mGear == 0 || _car.mJoystick.mClutch > 0.9f)
                 {
                     mCurrentEngineSpeed = Mathf.MoveTowards(mCurrentEngineSpeed, _car.mJoystick.mOil * 180 + mEngineSpeedOnFire, Time.deltaTime * 50f);
                 }
