@@ -20,7 +20,7 @@ namespace RENTALIO
         [SerializeField]
         private Meter mMeterEngine;
         private IEnumerator mTurnLightShining = null;
-        private UISprite mCurrentShinTurnLight;
+        private UISprite mCurrentShiningTurnLight;
         private Car mCar;
         private CarCameraFollowType mCarCameraFollowType;
         private UIType mPauseUIType = UIType.PauseUIKm2;
@@ -116,7 +116,7 @@ namespace RENTALIO
                 _left.enabled = true;
                 _right.enabled = true;
 
-                if (mCurrentShinTurnLight != _left)
+                if (mCurrentShiningTurnLight != _left)
                 {
                     mTurnLightShining = TurnLightShining(_left);
                     StartCoroutine(mTurnLightShining);
@@ -138,7 +138,7 @@ namespace RENTALIO
                 _left.enabled = true;
                 _right.enabled = true;
 
-                if (mCurrentShinTurnLight != _right)
+                if (mCurrentShiningTurnLight != _right)
                 {
                     mTurnLightShining = TurnLightShining(_right);
                     StartCoroutine(mTurnLightShining);
@@ -153,11 +153,11 @@ namespace RENTALIO
 
         IEnumerator TurnLightShining(UISprite _turnLight)
         {
-            mCurrentShinTurnLight = _turnLight;
+            mCurrentShiningTurnLight = _turnLight;
             while (true)
             {
-                mCurrentShinTurnLight.enabled = !mCurrentShinTurnLight.enabled;
-                if (mCurrentShinTurnLight.enabled)
+                mCurrentShiningTurnLight.enabled = !mCurrentShiningTurnLight.enabled;
+                if (mCurrentShiningTurnLight.enabled)
                 {
                     mCar.GetCarSoundControl().PlayTurnLight();
                 }
