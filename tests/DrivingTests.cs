@@ -31,6 +31,15 @@ namespace RENTALIO.Tests
             Assert.Equal(0.5f, TheCar().mJoystick.mOil, 2);
             Assert.Equal(1, TheCar().mJoystick.mGear);
 
+            // A finger lifted before its release moves its pedal no more, and takes no other finger's place.
+            Play("press " + G + "Clutch 0 59.6", "press " + G + "Throttle", "wait 0.1");
+            Engine.s_touches.RemoveAt(0);
+            Play("wait 0.1");
+            Assert.Equal(1, TheCar().mJoystick.mClutch, 2);
+            Engine.s_touches.Clear();
+            Play("wait 0.1", "release " + G + "Clutch", "release " + G + "Throttle");
+            Assert.DoesNotContain("error", Printed());
+
             Play("press " + G + "Ignition", "wait 0.1");
             Assert.True(TheCar().mJoystick.mFireUp);
             Play("release " + G + "Ignition", "press " + G + "Horn", "wait 0.5");

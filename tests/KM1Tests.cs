@@ -78,10 +78,20 @@ namespace RENTALIO.Tests
         {
             Play("click " + UI + "StartUI/KM1", "click " + S + "Button3", "click " + Q + "D", "wait 1.1", "click " + Q + "Return");
             Assert.Contains("<string>D</string>", File.ReadAllText(Path.Combine(Application.persistentDataPath, "km1.bin")));
+            // A pick followed by the return within the second is saved too.
+            Play("click " + S + "Button5", "click " + Q + "B", "click " + Q + "Return", "wait 1.1");
 
             SetStatic(typeof(KM1Data), "instance", null);
             Assert.Equal("D", KM1Data.GetInstance().mAnswer[2]);
+            Assert.Equal("B", KM1Data.GetInstance().mAnswer[4]);
             Assert.Equal(1, KM1Data.GetInstance().GetIsRight(2));
+
+            // A km1.bin that can't be read is left closed.
+            string path = Path.Combine(Application.persistentDataPath, "km1.bin");
+            File.WriteAllText(path, "<KM1Data>");
+            SetStatic(typeof(KM1Data), "instance", null);
+            Assert.ThrowsAny<System.Exception>(() => KM1Data.GetInstance());
+            File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
         }
 
         [Fact]

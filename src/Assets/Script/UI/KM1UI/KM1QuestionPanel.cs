@@ -24,6 +24,7 @@ namespace RENTALIO
         private KM1UI m_ui;
 
         private IEnumerator m_ienumSetAnswer;
+        private string m_strPendingAnswer;
 
         public void OnInit(KM1UI r_ui)
         {
@@ -40,6 +41,7 @@ namespace RENTALIO
             RefreshToggles(r_toggle);
             if (m_ienumSetAnswer != null)
                 StopCoroutine(m_ienumSetAnswer);
+            m_strPendingAnswer = r_toggle.GetAnswer();
             m_ienumSetAnswer = Helper.DelayToDo<string>(this, 1.0f,
             (strAnswer) =>
             {
@@ -61,6 +63,12 @@ namespace RENTALIO
 
         public void OnButtonReturn()
         {
+            if (m_ienumSetAnswer != null)
+            {
+                StopCoroutine(m_ienumSetAnswer);
+                m_ienumSetAnswer = null;
+                KM1Data.GetInstance().SetCurrentAnswer(m_strPendingAnswer);
+            }
             KM1Data.GetInstance().SaveDataToXML();
             m_ui.ShowPanel();
         }

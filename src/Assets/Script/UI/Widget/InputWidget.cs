@@ -49,15 +49,15 @@ namespace RENTALIO
             _mousePos = Vector3.zero;
             if(mUICamera != null && mTouchFingerId > -1)
             {
-                var t = Input.GetTouch(0);
                 for (int i = 0; i < Input.touchCount; i++)
                 {
-                    t = Input.GetTouch(i);
+                    var t = Input.GetTouch(i);
                     if (t.fingerId == mTouchFingerId)
-                        break;
+                    {
+                        _mousePos = mUICamera.ScreenToWorldPoint(t.position);
+                        return true;
+                    }
                 }
-                _mousePos = mUICamera.ScreenToWorldPoint(t.position);
-                return true;
             }
             return false;
         }

@@ -102,16 +102,17 @@ namespace RENTALIO
             {
                 if (!File.Exists(path))
                     return default(T);
-                System.IO.Stream stream = new FileStream(path, FileMode.Open);
-                stream.Position = 0;
-                XmlSerializer serializer = new XmlSerializer(typeof(T));
-                XmlReaderSettings settings = new XmlReaderSettings();
-                settings.XmlResolver = null;
-                XmlReader reader = XmlReader.Create(stream, settings);
-                T info = (T)serializer.Deserialize(reader);
-                reader.Close();
-                stream.Close();
-                return info;
+                using (System.IO.Stream stream = new FileStream(path, FileMode.Open))
+                {
+                    stream.Position = 0;
+                    XmlSerializer serializer = new XmlSerializer(typeof(T));
+                    XmlReaderSettings settings = new XmlReaderSettings();
+                    settings.XmlResolver = null;
+                    XmlReader reader = XmlReader.Create(stream, settings);
+                    T info = (T)serializer.Deserialize(reader);
+                    reader.Close();
+                    return info;
+                }
             }
         }
 }
