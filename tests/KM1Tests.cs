@@ -76,8 +76,9 @@ namespace RENTALIO.Tests
         [Fact]
         public void AnswersAreSavedToKm1BinAndLoadedAtTheNextStart()
         {
+            string path = Path.Combine(Application.persistentDataPath, "km1.bin");
             Play("click " + UI + "StartUI/KM1", "click " + S + "Button3", "click " + Q + "D", "wait 1.1", "click " + Q + "Return");
-            Assert.Contains("<string>D</string>", File.ReadAllText(Path.Combine(Application.persistentDataPath, "km1.bin")));
+            Assert.Contains("<string>D</string>", File.ReadAllText(path));
             // A pick followed by the return within the second is saved too.
             Play("click " + S + "Button5", "click " + Q + "B", "click " + Q + "Return", "wait 1.1");
 
@@ -87,7 +88,6 @@ namespace RENTALIO.Tests
             Assert.Equal(1, KM1Data.GetInstance().GetIsRight(2));
 
             // A km1.bin that can't be read is left closed.
-            string path = Path.Combine(Application.persistentDataPath, "km1.bin");
             File.WriteAllText(path, "<KM1Data>");
             SetStatic(typeof(KM1Data), "instance", null);
             Assert.ThrowsAny<System.Exception>(() => KM1Data.GetInstance());
